@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Deadly cloud rising from below. It only moves and hums during Gameplay.
+/// Deadly cloud rising from below. It only moves and hums during live play.
 /// </summary>
 public class DeathParticle : MonoBehaviour
 {
@@ -11,7 +11,7 @@ public class DeathParticle : MonoBehaviour
 
     private void Update()
     {
-        if (GlobalData.GamePlay.State == GameState.Gameplay)
+        if (GlobalData.GamePlay.State == GamePlayState.Play)
         {
             MoveUp();
             // The hum plays only while the player is within SoundDistance vertically. Every other

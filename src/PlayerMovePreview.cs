@@ -17,8 +17,6 @@ public class PlayerMovePreview : MonoBehaviour {
 
         Vector3 position = new Vector3();
         position.Set(0, startPosition.y, startPosition.z);
-        // The peak target is raised one unit above the given high point before tracing starts.
-        highPosition.y++;
 
         bool movingUp = false;
         bool finished = false;
