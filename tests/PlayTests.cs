@@ -155,6 +155,16 @@ public class PlayTests
         }
         // The tip, 6.5 from the centre, stops at the line instead of going on to 8 from the middle.
         Assert.InRange(nearest, 10, 11.5f);
+
+        // A line over it at its wall holds it there until the line is gone.
+        while (Math.Abs(column.transform.position.z) < 21)
+            game.Host.Frames(1);
+        var held = TestGame.Place(GlobalData.Game.GetComponent<DefDrawLogic>().DefLine, 30, side * 21);
+        game.Run("wait 2");
+        Assert.True(Math.Abs(column.transform.position.z) >= 21);
+        UnityEngine.Object.Destroy(held);
+        game.Run("wait 0.2");
+        Assert.True(Math.Abs(column.transform.position.z) < 20);
     }
 
     [Fact]
