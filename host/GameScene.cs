@@ -97,7 +97,7 @@ public class GameScene
 
     void BuildCamera()
     {
-        Camera = Make("CameraMainGamePlay", null, 23, 0);
+        Camera = Make("CameraMainGamePlay");
         Camera.tag = "MainCamera";
         // 17 units in front of the play plane x = 0, looking down -x, so screen right is +z.
         Camera.transform.position = new Vector3(17, 23, 0);

@@ -5,12 +5,6 @@ using Xunit;
 
 public class HazardTests
 {
-    static GameObject Prefab<T>(Func<T, GameObject> pick) where T : SectorModule
-    {
-        var modules = GlobalData.GamePlay.Sector.Difficultys.SelectMany(d => d.module);
-        return pick(modules.Select(m => m.GetComponent<T>()).First(m => m != null));
-    }
-
     static string TapAt(TestGame game, float y, float z)
     {
         Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(0, y, z));
@@ -22,7 +16,7 @@ public class HazardTests
     {
         var game = new TestGame();
         game.StartEmpty();
-        var column = TestGame.Place(Prefab<em_Column>(m => m.ColumnObject), 19, 0);
+        var column = TestGame.Place(TestGame.Prefab<em_Column>(m => m.ColumnObject), 19, 0);
         game.Run("wait 0.1");
         TapAt(game, 18, Math.Sign(column.transform.position.z) * 3.5f);
         game.Run("wait 0.5");
@@ -39,12 +33,12 @@ public class HazardTests
     {
         var game = new TestGame();
         game.StartEmpty();
-        var laser = TestGame.Place(Prefab<em_laser>(m => m.LaserObject), 19, 0).GetComponent<LaserLogic>();
+        var laser = TestGame.Place(TestGame.Prefab<em_laser>(m => m.LaserObject), 19, 0).GetComponent<LaserLogic>();
         laser.SetPosition(new Vector3(0, 0, -5.5f), new Vector3(0, 0, 5.5f));
         Assert.Contains("Die", game.Run("wait 0.1"));
 
         new TestGame().StartEmpty();
-        TestGame.Place(Prefab<em_sparkRandom>(m => m.SparkObject[0]), 18.5f, 0);
+        TestGame.Place(TestGame.Prefab<em_sparkRandom>(m => m.SparkObject[0]), 18.5f, 0);
         Assert.Contains("Die", game.Run("wait 0.1"));
     }
 
@@ -53,12 +47,12 @@ public class HazardTests
     {
         var game = new TestGame();
         game.StartEmpty();
-        var far = TestGame.Place(Prefab<em_minefield>(m => m.MineObject), 26, 3);
+        var far = TestGame.Place(TestGame.Prefab<em_minefield>(m => m.MineObject), 26, 3);
         game.Run("wait 0.5");
         Assert.Equal(new Vector3(0, 26, 3), far.transform.position);
         Assert.Equal(5, far.GetComponent<SparkRotation>().RotationSpeed);
 
-        var near = TestGame.Place(Prefab<em_minefield>(m => m.MineObject), 21.5f, 0);
+        var near = TestGame.Place(TestGame.Prefab<em_minefield>(m => m.MineObject), 21.5f, 0);
         string screen = game.Run("wait 0.1");
         Assert.Contains("Mine", screen);
         Assert.Equal(40, near.GetComponent<SparkRotation>().RotationSpeed);
@@ -75,7 +69,7 @@ public class HazardTests
     {
         var game = new TestGame();
         game.StartEmpty();
-        var explosion = Prefab<em_minefield>(m => m.MineObject).GetComponent<MineLogic>().Explosion;
+        var explosion = TestGame.Prefab<em_minefield>(m => m.MineObject).GetComponent<MineLogic>().Explosion;
         var late = TestGame.Place(explosion, 30, 0);
         TestGame.Place(explosion, 18.5f, 0);
         game.Run("wait 0.1");
@@ -107,7 +101,7 @@ public class HazardTests
         game.Run("wait 0.5");
         Assert.Equal(y - 8, rock.transform.position.y, 1);
 
-        var spark = Prefab<em_sparkRandom>(m => m.SparkObject[0]);
+        var spark = TestGame.Prefab<em_sparkRandom>(m => m.SparkObject[0]);
         TestGame.Place(spark, 25, 3);
         var onSpark = TestGame.Place(GlobalData.GamePlay.Rock.Rock, 27, 3);
         var onCloud = TestGame.Place(GlobalData.GamePlay.Rock.Rock, GlobalData.GamePlay.DeathPart.transform.position.y + 11, 0);
@@ -158,7 +152,7 @@ public class HazardTests
     {
         var game = new TestGame();
         game.StartEmpty();
-        var star = Prefab<em_Column>(m => m.StarObject);
+        var star = TestGame.Prefab<em_Column>(m => m.StarObject);
         var first = TestGame.Place(star, 18.5f, 0);
         string screen = game.Run("wait 0.1");
         Assert.True(first == null);

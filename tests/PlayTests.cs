@@ -115,18 +115,12 @@ public class PlayTests
         game.Run(string.Format("press {0} {1}", a.x, a.y), string.Format("move {0} {1}", b.x, b.y), "release");
     }
 
-    static GameObject Prefab<T>(Func<T, GameObject> pick) where T : SectorModule
-    {
-        var modules = GlobalData.GamePlay.Sector.Difficultys.SelectMany(d => d.module);
-        return pick(modules.Select(m => m.GetComponent<T>()).First(m => m != null));
-    }
-
     [Fact]
     public void DefenceLineCutsALaserUntilItIsGone()
     {
         var game = new TestGame();
         game.StartEmpty();
-        var laser = TestGame.Place(Prefab<em_laser>(m => m.LaserObject), 25, 0).GetComponent<LaserLogic>();
+        var laser = TestGame.Place(TestGame.Prefab<em_laser>(m => m.LaserObject), 25, 0).GetComponent<LaserLogic>();
         laser.SetPosition(new Vector3(0, 0, -5.5f), new Vector3(0, 0, 5.5f));
         var beam = laser.GetComponentInChildren<LineRenderer>().transform;
         game.Run("wait 0.1");
@@ -143,7 +137,7 @@ public class PlayTests
     {
         var game = new TestGame(3);
         game.StartEmpty();
-        var column = TestGame.Place(Prefab<em_Column>(m => m.ColumnObject), 30, 0);
+        var column = TestGame.Place(TestGame.Prefab<em_Column>(m => m.ColumnObject), 30, 0);
         game.Run("wait 0.1");
         float side = Math.Sign(column.transform.position.z);
         DrawLine(game, 28, side * 4, 32, side * 4.5f);
@@ -173,7 +167,7 @@ public class PlayTests
         var game = new TestGame();
         game.StartEmpty();
         var rock = TestGame.Place(GlobalData.GamePlay.Rock.Rock, 30, 3);
-        var mine = TestGame.Place(Prefab<em_minefield>(m => m.MineObject), 26, -3);
+        var mine = TestGame.Place(TestGame.Prefab<em_minefield>(m => m.MineObject), 26, -3);
         DrawLine(game, 25, -4, 27, -2);
         Assert.True(mine == null);
         Assert.Single(TestGame.Live<MineExplosionLogic>());

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -40,6 +41,13 @@ public class TestGame
         Run("click start");
         GlobalData.GamePlay.Sector.Destroy();
         return Run("wait 0.1");
+    }
+
+    /// <summary>A prefab that a module of the scene's sector holds.</summary>
+    public static GameObject Prefab<T>(System.Func<T, GameObject> pick) where T : SectorModule
+    {
+        var modules = GlobalData.GamePlay.Sector.Difficultys.SelectMany(d => d.module);
+        return pick(modules.Select(m => m.GetComponent<T>()).First(m => m != null));
     }
 
     public static GameObject Place(GameObject prefab, float y, float z)
