@@ -69,12 +69,7 @@ namespace UnityEngine
 
         internal static List<Collider> LiveColliders()
         {
-            var live = new List<Collider>();
-            foreach (var go in Engine.Objects)
-                if (go.IsLive)
-                    foreach (var c in go.components)
-                        if (c is Collider && c.IsEnabled) live.Add((Collider)c);
-            return live;
+            return new List<Collider>(Array.FindAll(Object.FindObjectsOfType<Collider>(), c => c.enabled));
         }
 
         /// <summary>Boxes on the mask's layers that the ray meets within distance, with the distance of each hit.</summary>
