@@ -37,7 +37,8 @@ public class HazardTests
         laser.SetPosition(new Vector3(0, 0, -5.5f), new Vector3(0, 0, 5.5f));
         Assert.Contains("Die", game.Run("wait 0.1"));
 
-        new TestGame().StartEmpty();
+        game = new TestGame();
+        game.StartEmpty();
         TestGame.Place(TestGame.Prefab<em_sparkRandom>(m => m.SparkObject[0]), 18.5f, 0);
         Assert.Contains("Die", game.Run("wait 0.1"));
     }
@@ -70,7 +71,7 @@ public class HazardTests
         var game = new TestGame();
         game.StartEmpty();
         var explosion = TestGame.Prefab<em_minefield>(m => m.MineObject).GetComponent<MineLogic>().Explosion;
-        var late = TestGame.Place(explosion, 30, 0);
+        TestGame.Place(explosion, 30, 0);
         TestGame.Place(explosion, 18.5f, 0);
         game.Run("wait 0.1");
         Assert.Equal(GamePlayState.Play, GlobalData.GamePlay.State);
@@ -79,7 +80,7 @@ public class HazardTests
 
         game.Run("wait 2", "click newgame");
         GlobalData.GamePlay.Sector.Destroy();
-        late = TestGame.Place(explosion, 30, 0);
+        var late = TestGame.Place(explosion, 30, 0);
         game.Run("wait 0.65");
         late.transform.position = new Vector3(0, 18.5f, 0);
         game.Run("wait 0.1");

@@ -44,6 +44,8 @@ public class PlayTests
         Assert.DoesNotContain("Jump", screen);
         Assert.Empty(Stones());
         Assert.False(game.Player.GetComponent<MoveLogic>().IsJumping());
+        Assert.DoesNotContain("Jump", game.Run("tap 160 150"));
+        Assert.Empty(Stones());
         // Farther to the side than 2.6 a lower stone is allowed.
         Assert.Contains("Jump", game.Run("tap 400 150"));
     }

@@ -41,7 +41,7 @@ public class ScreensTests
         string screen = game.Run("click start");
         Assert.Contains("state Gameplay Play", screen);
         Assert.Contains("ads hidden", screen);
-        Assert.Contains("Sector", screen);
+        Assert.Contains("played MenuMusic, Button, Sector", screen);
         Assert.Contains("text StarCountHud: 0", screen);
         Assert.Contains("text SectorNumber: 1", screen);
         Assert.NotNull(RenderSettings.skybox);
