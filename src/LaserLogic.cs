@@ -49,13 +49,14 @@ public class LaserLogic : MonoBehaviour {
         int layerMask = 1 << 10; // mask @ def line layer
         RaycastHit[] hits;
         hits = Physics.RaycastAll(startPoint.position, startPoint.TransformDirection(Vector3.forward), distanceToEndPoint, layerMask);
+        System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance)); // nearest first; RaycastAll keeps no order
 
         for (int i = 0; i < hits.Length; i++)
         {
             RaycastHit hit = hits[i];
             if (hit.collider.CompareTag("DefLine"))
             {
-                // The beam is cut to the distance of the defence line hit, then the search stops.
+                // The beam is cut to the distance of the nearest defence line hit, then the search stops.
                 beam.transform.localScale = new Vector3(beam.transform.localScale.x, beam.transform.localScale.y, hit.distance);
                 return;
             }

@@ -130,6 +130,12 @@ public class PlayTests
 
         DrawLine(game, 24, 0.5f, 26, -0.5f);
         Assert.InRange(beam.localScale.z, 4.5f, 5.5f);
+        // A nearer line cuts the beam in the frame that it is drawn, while the old one still stands.
+        Vector3 a = Camera.main.WorldToScreenPoint(new Vector3(0, 24, -2.5f)), b = Camera.main.WorldToScreenPoint(new Vector3(0, 26, -3.5f));
+        game.Run(string.Format("press {0} {1}", a.x, a.y), string.Format("move {0} {1}", b.x, b.y));
+        Input.SetFire1(false);
+        game.Host.Frames(1);
+        Assert.InRange(beam.localScale.z, 2, 3);
         DrawLine(game, 19, 3, 20, 5);
         Assert.Equal(11, beam.localScale.z, 2);
     }
