@@ -112,9 +112,16 @@ public class PlayTests
 
     static void DrawLine(TestGame game, float y1, float z1, float y2, float z2)
     {
+        HoldLine(game, y1, z1, y2, z2);
+        game.Run("release");
+    }
+
+    /// <summary>Presses at the first point and drags to the second, still held.</summary>
+    static void HoldLine(TestGame game, float y1, float z1, float y2, float z2)
+    {
         Camera camera = Camera.main;
         Vector3 a = camera.WorldToScreenPoint(new Vector3(0, y1, z1)), b = camera.WorldToScreenPoint(new Vector3(0, y2, z2));
-        game.Run(string.Format("press {0} {1}", a.x, a.y), string.Format("move {0} {1}", b.x, b.y), "release");
+        game.Run(string.Format("press {0} {1}", a.x, a.y), string.Format("move {0} {1}", b.x, b.y));
     }
 
     [Fact]
@@ -131,8 +138,7 @@ public class PlayTests
         DrawLine(game, 24, 0.5f, 26, -0.5f);
         Assert.InRange(beam.localScale.z, 4.5f, 5.5f);
         // A nearer line cuts the beam in the frame that it is drawn, while the old one still stands.
-        Vector3 a = Camera.main.WorldToScreenPoint(new Vector3(0, 24, -2.5f)), b = Camera.main.WorldToScreenPoint(new Vector3(0, 26, -3.5f));
-        game.Run(string.Format("press {0} {1}", a.x, a.y), string.Format("move {0} {1}", b.x, b.y));
+        HoldLine(game, 24, -2.5f, 26, -3.5f);
         Input.SetFire1(false);
         game.Host.Frames(1);
         Assert.InRange(beam.localScale.z, 2, 3);
