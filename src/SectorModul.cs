@@ -183,21 +183,20 @@ public class SectorModule : MonoBehaviour
         {
             localPosition = field.GetVariantionVector();
 
-            bool valid = false;
+            bool conflict = false;
 
             // Check for distance to otherPositions
 
             foreach (var otherPos in otherPositions)
             {
-                // Here "valid" means a conflict was found.
                 if (Vector3.Distance(localPosition, otherPos) < minDistance)
                 {
-                    valid = true;
+                    conflict = true;
                     break;
                 }
             }
 
-            if (!valid)
+            if (!conflict)
             {
                 found = true;
                 break;
