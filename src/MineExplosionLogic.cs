@@ -31,17 +31,16 @@ public class MineExplosionLogic : MonoBehaviour
         }
         
 
-		// dead ends up true while any child particle system is still alive. The object is removed
-		// once all have finished.
-		bool dead = false;
+		// The object is removed once every child particle system has finished.
+		bool alive = false;
 		for(int i = 0; i < particle.Length; i++)
 		{
 			if(particle[i].IsAlive())
 			{
-				dead = true;
+				alive = true;
 			}
 		}
-		if(!dead)
+		if(!alive)
 		{
 			Destroy(gameObject);
 		}
